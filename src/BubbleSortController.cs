@@ -121,11 +121,11 @@ namespace IxvaRen {
         /// On resume this restarts from the front; pairs already in order cost no waits.
         /// </summary>
         private IEnumerator BubbleSort(int[] arr) {
-            int n = arr.Length + 1;
+            int n = arr.Length;
             bool swapped = true;
             while (swapped) {
                 swapped = false;
-                for (int i = 1; i < n - 1; i++) {
+                for (int i = 1; i < n; i++) {
                     if (arr[i - 1] > arr[i]) {
                         int temp = arr[i - 1];
                         arr[i - 1] = arr[i];
