@@ -113,14 +113,12 @@ namespace IxvaRen {
         }
 
         /// <summary>
-        /// Sorts arr from index i to index k inclusive; a range with fewer than two elements
-        /// returns at once.
+        /// Sorts arr from index left to index right inclusive; a range with fewer than two
+        /// elements returns at once.
         /// </summary>
-        private IEnumerator QuickSort(int[] arr, int i, int k) {
-            if (i < k) {
-                int left = i;
-                int right = k;
-                // Middle pivot without overflow; for i = 0 and k = 99 it is index 49.
+        private IEnumerator QuickSort(int[] arr, int left, int right) {
+            if (left < right) {
+                // Middle pivot without overflow; for left = 0 and right = 99 it is index 49.
                 int pivotIndex = left + (right - left) / 2;
                 int pivotValue = arr[pivotIndex];
                 // The pivot is parked at the right end so the scan below never moves it.
@@ -143,11 +141,10 @@ namespace IxvaRen {
                 temp = arr[storeIndex];
                 arr[storeIndex] = arr[right];
                 arr[right] = temp;
-                int p = storeIndex;
                 // The two halves run as separate coroutines side by side on disjoint ranges; this
                 // one does not wait for them.
-                StartCoroutine(QuickSort(arr, i, p - 1));
-                StartCoroutine(QuickSort(arr, p + 1, k));
+                StartCoroutine(QuickSort(arr, left, storeIndex - 1));
+                StartCoroutine(QuickSort(arr, storeIndex + 1, right));
             }
         }
     }
