@@ -11,7 +11,10 @@ namespace UnityEngine {
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         private static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
         private static long frame;
-        internal static double time;
+
+        internal static double time {
+            get { return frame * Step; }
+        }
 
         // Begins again from an empty scene at game time 0.
         public static void NewScene() {
@@ -19,7 +22,6 @@ namespace UnityEngine {
             coroutines.Clear();
             started.Clear();
             frame = 0;
-            time = 0;
         }
 
         // Runs the frames of that much game time, rounded to whole frames: Start once before a
@@ -27,7 +29,6 @@ namespace UnityEngine {
         public static void Run(double seconds) {
             for (long last = frame + (long)Math.Round(seconds / Step); frame < last; ) {
                 frame++;
-                time = frame * Step;
                 MonoBehaviour[] behaviours = GameObject.scene.SelectMany(gameObject => gameObject.components).OfType<MonoBehaviour>().ToArray();
                 foreach (MonoBehaviour behaviour in behaviours) {
                     if (started.Add(behaviour)) {
